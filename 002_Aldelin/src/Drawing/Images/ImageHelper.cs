@@ -1,0 +1,6 @@
+namespace Aldelin.Drawing.Images
+{
+    class ImageHelper
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+namespace Aldelin.Web.UI
+{
+    public class BasePage : System.Web.UI.Page
+    {
+        public BasePage() { }
+    }
+}
