@@ -356,7 +356,7 @@ namespace Aldelin.Net.Mail {
                             string contentID = "";
                             string Pattern = "\\s?name=\"(?<filename>.+)\"\\s?";
                             MatchCollection Matches = Regex.Matches(TextContent[0], Pattern, RegexOptions.Singleline);
-                            Pattern = "\\s?Content-ID:(?<contentID>.+)\\s?";
+                            Pattern = "\\s?Content-ID:(?<contentID>[^\\r\\n]+)\\s?";
                             MatchCollection Matches1 = Regex.Matches(TextContent[0], Pattern, RegexOptions.Singleline);
                             if (Matches.Count > 0 && Matches1.Count > 0) {
                                 foreach (Match MatchItem in Matches) {
