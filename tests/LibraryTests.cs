@@ -192,15 +192,15 @@ namespace BlogWriter.Tests
             service.AddSubMenuItem(item, sub);
             Assert.Same(sub, service.GetSubMenuItem(item, "子项"));
             service.RemoveSubMenuItem(item, "子项");
-            Assert.Equal(0, item.DropDownItems.Count);
+            Assert.Empty(item.DropDownItems);
 
             service.RemoveMenuItem("插入");
-            Assert.Equal(0, host.Menu.DropDownItems.Count);
+            Assert.Empty(host.Menu.DropDownItems);
             Assert.Null(service.GetMenuItem("插入"));
         }
 
         [Fact]
-        public void HtmlEditorKeepsValueThroughSourceViewAndAppliesToolbarCommands()
+        public void HtmlEditorKeepsValueThroughSourceViewAppliesToolbarCommandsAndShowsAbout()
         {
             Ui.Run(() =>
             {
@@ -220,8 +220,15 @@ namespace BlogWriter.Tests
                 Ui.Click(editor, "选择全部toolStripMenuItem_Click");
                 ((ToolStripButton)Ui.Field(editor, "ToolBlod")).PerformClick();
                 Assert.Equal("<b><p>Hello</p></b>", editor.Value);
-                form.Close();
             });
+            string about = null;
+            Ui.Answer(f =>
+            {
+                about = f.Text;
+                f.Close();
+            });
+            Ui.Run(() => Ui.Click(new HtmlEditor(), "关于ToolStripMenuItem_Click"));
+            Assert.Equal("关于 HtmlEditor", about);
         }
     }
 }

@@ -89,7 +89,7 @@ namespace BlogWriter.Tests
 
         private static void AnswerDialogs()
         {
-            seen.RemoveAll(f => f.IsDisposed || !f.Visible);
+            seen.RemoveAll(f => f.IsDisposed);
             foreach (Form form in new List<Form>(OpenForms()))
             {
                 if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
@@ -100,6 +100,15 @@ namespace BlogWriter.Tests
                     answer = answers.Dequeue();
                 }
                 seen.Add(form);
+                // A dialog shown again (the same form) is a new dialog once it has been hidden.
+                EventHandler hidden = null;
+                hidden = (s, e) =>
+                {
+                    if (form.Visible) return;
+                    seen.Remove(form);
+                    form.VisibleChanged -= hidden;
+                };
+                form.VisibleChanged += hidden;
                 form.BeginInvoke(answer, form);
             }
         }

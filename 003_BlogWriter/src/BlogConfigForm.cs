@@ -41,7 +41,7 @@ namespace BlogWriter
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Blog配置";
-            this.Shown += new EventHandler(BlogConfigForm_Shown);
+            this.VisibleChanged += new EventHandler(BlogConfigForm_VisibleChanged);
         }
 
         private void AddRow(string text, TextBox box, int top)
@@ -92,8 +92,9 @@ namespace BlogWriter
         }
         #endregion
 
-        private void BlogConfigForm_Shown(object sender, EventArgs e)
+        private void BlogConfigForm_VisibleChanged(object sender, EventArgs e)
         {
+            if (!this.Visible) return;
             string[] config = LoadConfig();
             if (config != null)
             {

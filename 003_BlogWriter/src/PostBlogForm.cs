@@ -39,7 +39,7 @@ namespace BlogWriter
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "发布文章";
-            this.Shown += new EventHandler(PostBlogForm_Shown);
+            this.VisibleChanged += new EventHandler(PostBlogForm_VisibleChanged);
         }
 
         /// <summary>
@@ -57,8 +57,9 @@ namespace BlogWriter
         /// <summary>
         /// 打开时读取博客的分类
         /// </summary>
-        private void PostBlogForm_Shown(object sender, EventArgs e)
+        private void PostBlogForm_VisibleChanged(object sender, EventArgs e)
         {
+            if (!this.Visible) return;
             CategoryList.Items.Clear();
             string[] config = BlogConfigForm.LoadConfig();
             if (config != null)
