@@ -8,5 +8,6 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y -q mono-complete xvfb xauth
 fi
 bash scripts/start-wordpress.sh
+bash scripts/start-example-site.sh
 dotnet build BlogWriter.sln
 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1024x768x24" dotnet test BlogWriter.sln --no-build

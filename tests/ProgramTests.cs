@@ -177,7 +177,7 @@ namespace BlogWriter.Tests
         }
 
         /// <summary>Fills Blog配置 and saves; a failed save's message is recorded in messages.</summary>
-        public static void SaveBlogConfig(string password, List<string> messages = null)
+        private static void SaveBlogConfig(string password, List<string> messages = null)
         {
             Ui.Answer(f =>
             {
