@@ -30,7 +30,6 @@ namespace System.Windows.Forms
         {
             view.Multiline = true;
             view.ScrollBars = ScrollBars.Vertical;
-            view.Dock = DockStyle.Fill;
             view.PreviewKeyDown += (s, e) => OnPreviewKeyDown(e);
             view.TextChanged += (s, e) => { if (!showing && document != null) document.SetBody(view.Text, false); };
             view.Click += (s, e) => { if (document != null) document.Raise(true); };
@@ -49,6 +48,12 @@ namespace System.Windows.Forms
         }
 
         internal TextBox View { get { return view; } }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            view.Bounds = ClientRectangle;
+        }
 
         /// <summary>about:blank gives an empty document; a file path (or file:// URL) loads that file.</summary>
         public void Navigate(string urlString)
