@@ -220,6 +220,13 @@ namespace BlogWriter.Tests
                 Ui.Click(editor, "选择全部toolStripMenuItem_Click");
                 ((ToolStripButton)Ui.Field(editor, "ToolBlod")).PerformClick();
                 Assert.Equal("<b><p>Hello</p></b>", editor.Value);
+
+                Ui.Click(editor, "选择全部toolStripMenuItem_Click");
+                Ui.Click(editor, "剪切ToolStripMenuItem_Click");
+                Assert.Equal("", editor.Value);
+                Ui.Click(editor, "粘帖ToolStripMenuItem_Click");
+                Ui.Click(editor, "粘帖ToolStripMenuItem_Click");
+                Assert.Equal("<b><p>Hello</p></b><b><p>Hello</p></b>", editor.Value);
             });
             string about = null;
             Ui.Answer(f =>
