@@ -15,6 +15,10 @@ namespace BlogWriter
         private static PostBlogForm mPostBlogForm = null;
         private TextBox TitleText = new TextBox();
         private CheckedListBox CategoryList = new CheckedListBox();
+        /// <summary>
+        /// 打开窗体时读取的Blog配置;没有保存的配置时为 null
+        /// </summary>
+        private string[] mConfig;
 
         private PostBlogForm()
         {
@@ -61,10 +65,10 @@ namespace BlogWriter
         {
             if (!this.Visible) return;
             CategoryList.Items.Clear();
-            string[] config = BlogConfigForm.LoadConfig();
-            if (config != null)
+            mConfig = BlogConfigForm.LoadConfig();
+            if (mConfig != null)
             {
-                foreach (CategoryInfo category in ServiceClient.Get().getCategories(config[3], config[1], config[2]))
+                foreach (CategoryInfo category in ServiceClient.Get().getCategories(mConfig[3], mConfig[1], mConfig[2]))
                 {
                     if (category.description != null)
                     {
@@ -81,8 +85,7 @@ namespace BlogWriter
                 MessageBox.Show("请输入文章标题!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            string[] config = BlogConfigForm.LoadConfig();
-            if (config == null)
+            if (mConfig == null)
             {
                 MessageBox.Show("请先在 工具 > Blog配置 中保存博客的地址、用户名和密码!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
@@ -96,7 +99,7 @@ namespace BlogWriter
                 categories.Add(item.ToString());
             }
             post.Categories = categories.ToArray();
-            string result = ServiceClient.Get().NewPost("MetaWeblog", config[3], config[1], config[2], post, true);
+            string result = ServiceClient.Get().NewPost("MetaWeblog", mConfig[3], mConfig[1], mConfig[2], post, true);
             int postid;
             if (int.TryParse(result, out postid))
             {

@@ -118,7 +118,8 @@ namespace System.Windows.Forms
         private HtmlElementCollection Collect(string pattern)
         {
             List<HtmlElement> list = new List<HtmlElement>();
-            for (int i = 0; i < Regex.Matches(body, pattern, RegexOptions.IgnoreCase).Count; i++)
+            int count = Regex.Matches(body, pattern, RegexOptions.IgnoreCase).Count;
+            for (int i = 0; i < count; i++)
                 list.Add(new HtmlElement(this, pattern, i));
             return new HtmlElementCollection(list);
         }
@@ -292,10 +293,6 @@ namespace System.Windows.Forms
         {
             this.elements = elements;
         }
-
-        public int Count { get { return elements.Count; } }
-
-        public HtmlElement this[int index] { get { return elements[index]; } }
 
         public IEnumerator GetEnumerator()
         {
