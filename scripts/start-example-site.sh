@@ -1,11 +1,12 @@
 #!/usr/bin/env bash
 # Serves the ASP.NET example site (examples/site) on http://127.0.0.1:8081/ with Debian's
-# mono-fastcgi-server4 behind nginx. Installs the packages when missing; safe to run twice.
+# mono-fastcgi-server4 behind nginx. Installs the packages when missing; safe to run twice, from
+# any checkout: the pid files are kept outside it, so a run stops the servers of the one before.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 ROOT=$PWD
 SITE=$ROOT/examples/site
-RUN=$ROOT/examples/site/.run
+RUN=/tmp/blogwriter-example-site
 export DEBIAN_FRONTEND=noninteractive
 PKGS="nginx mono-fastcgi-server4 sqlite3"
 if ! dpkg -s $PKGS >/dev/null 2>&1; then

@@ -3,10 +3,14 @@
 # blog server and the ASP.NET example site, then runs the xunit tests under a virtual display.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
+PKGS="mono-complete xvfb xauth fonts-wqy-microhei"
+if ! dpkg -s $PKGS >/dev/null 2>&1; then
   apt-get update -q
-  DEBIAN_FRONTEND=noninteractive apt-get install -y -q mono-complete xvfb xauth
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -q $PKGS
 fi
+# Mono's file dialogs fall back to ~/Desktop when the folder they remember (in ~/.mono/mwf_config)
+# is gone, as after an earlier, deleted checkout; without it they stop on a message box.
+mkdir -p "$HOME/Desktop"
 bash scripts/start-wordpress.sh
 bash scripts/start-example-site.sh
 dotnet build BlogWriter.sln

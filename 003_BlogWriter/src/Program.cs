@@ -18,7 +18,11 @@ namespace BlogWriter
             MainForm.Get().FormClosed += delegate { context.ExitThread(); };
             if (args.Length > 0)
             {
-                MainForm.Get().Shown += delegate { MainForm.Get().OpenFileFromCmdArgs(args[0]); };
+                // 启动窗口关闭后再询问,提示框显示在主窗体之上而不被置顶的启动窗口遮住。
+                StartForm.Get().FormClosed += delegate
+                {
+                    MainForm.Get().BeginInvoke(new MethodInvoker(delegate { MainForm.Get().OpenFileFromCmdArgs(args[0]); }));
+                };
             }
             StartForm.Get().Show();
             Application.Run(context);

@@ -34,6 +34,10 @@ namespace System.Windows.Forms
             view.TextChanged += (s, e) => { if (!showing && document != null) document.SetBody(view.Text, false); };
             view.Click += (s, e) => { if (document != null) document.Raise(true); };
             view.Enter += (s, e) => { if (document != null) document.Raise(false); };
+            // Mono's TextBox opens its built-in menu until its ContextMenu has been replaced and
+            // cleared; after that a right-click opens the ContextMenuStrip that the editor hands on.
+            view.ContextMenu = new ContextMenu();
+            view.ContextMenu = null;
             Controls.Add(view);
         }
 
