@@ -27,7 +27,10 @@ TMPDIR=$RUN/tmp HOME=$RUN MONO_IOMAP=all setsid nohup fastcgi-mono-server4 --app
   --socket=tcp:127.0.0.1:9081 > "$RUN/fastcgi.log" 2>&1 < /dev/null &
 echo $! > "$RUN/fastcgi.pid"
 
+# The workers run as the user who started the script, so they can read a checkout that only
+# that user may enter (a clone in a private temporary folder).
 cat > "$RUN/nginx.conf" <<CONF
+user $(id -un);
 pid $RUN/nginx.pid;
 error_log $RUN/nginx-error.log;
 events {}
