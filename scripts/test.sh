@@ -14,4 +14,7 @@ mkdir -p "$HOME/Desktop"
 bash scripts/start-wordpress.sh
 bash scripts/start-example-site.sh
 dotnet build BlogWriter.sln
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1024x768x24" dotnet test BlogWriter.sln --no-build
+# The program reads and writes its files in Encoding.Default, which under Mono follows the locale:
+# a UTF-8 one keeps Chinese text. A run that hangs is stopped after 20 minutes (it takes seconds).
+export LC_ALL=C.UTF-8
+MONO_IOMAP=all timeout -k 30 1200 xvfb-run -a -s "-screen 0 1024x768x24" dotnet test BlogWriter.sln --no-build

@@ -11,20 +11,16 @@ namespace BlogWriter.Tests
     /// <summary>
     /// The program runs in the test host, so its folder (Application.StartupPath) is the host's:
     /// the fixture lays out Plugins and Config/Sys there as the build does beside BlogWriter.exe,
-    /// starts the program with its splash, and removes those folders at the end.
+    /// starts the program with its splash, and removes those folders at the end (and at the start,
+    /// where a stopped run left them).
     /// </summary>
     public class ProgramFolder : IDisposable
     {
         private static readonly string[] Folders = { "Plugins", "Config", "Temp" };
-        private readonly List<string> created = new List<string>();
 
         public ProgramFolder()
         {
-            foreach (string folder in Folders)
-            {
-                string path = Path.Combine(Application.StartupPath, folder);
-                if (!Directory.Exists(path)) created.Add(path);
-            }
+            Dispose();
             string built = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "003_BlogWriter", "bin",
                 new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name, "net48"));
             Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Plugins"));
@@ -38,7 +34,11 @@ namespace BlogWriter.Tests
 
         public void Dispose()
         {
-            foreach (string path in created) if (Directory.Exists(path)) Directory.Delete(path, true);
+            foreach (string folder in Folders)
+            {
+                string path = Path.Combine(Application.StartupPath, folder);
+                if (Directory.Exists(path)) Directory.Delete(path, true);
+            }
         }
     }
 

@@ -17,6 +17,8 @@ namespace BlogWriter.Tests
     {
         private static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
         private static readonly List<Form> seen = new List<Form>();
+        private static readonly Dictionary<Form, DateTime> waiting = new Dictionary<Form, DateTime>();
+        private static readonly List<string> unanswered = new List<string>();
         private static readonly Control marshal = Start();
 
         private static Control Start()
@@ -44,11 +46,32 @@ namespace BlogWriter.Tests
         public static void Run(Action action)
         {
             marshal.Invoke(action);
+            FailOnUnanswered();
         }
 
         public static T Run<T>(Func<T> func)
         {
-            return (T)marshal.Invoke(func);
+            T result = (T)marshal.Invoke(func);
+            FailOnUnanswered();
+            return result;
+        }
+
+        /// <summary>A dialog that no test answered was closed so the run goes on; the call that opened it fails.</summary>
+        private static void FailOnUnanswered()
+        {
+            lock (unanswered)
+            {
+                if (unanswered.Count == 0) return;
+                string texts = string.Join(" | ", unanswered);
+                unanswered.Clear();
+                throw new InvalidOperationException("dialog not answered by the test: " + texts);
+            }
+        }
+
+        private static string TextOf(Form f)
+        {
+            FieldInfo field = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return field != null ? (string)field.GetValue(f) : f.Text;
         }
 
         /// <summary>Queues an answer for the next modal dialog.</summary>
@@ -64,8 +87,7 @@ namespace BlogWriter.Tests
             List<string> record = texts;
             Answer(f =>
             {
-                FieldInfo field = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                record.Add(field != null ? (string)field.GetValue(f) : f.Text);
+                record.Add(TextOf(f));
                 f.DialogResult = button;
             });
             return texts;
@@ -93,12 +115,21 @@ namespace BlogWriter.Tests
             foreach (Form form in new List<Form>(OpenForms()))
             {
                 if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
-                Action<Form> answer;
-                lock (answers)
+                Action<Form> answer = null;
+                lock (answers) if (answers.Count > 0) answer = answers.Dequeue();
+                if (answer == null)
                 {
-                    if (answers.Count == 0) return;
-                    answer = answers.Dequeue();
+                    // Unanswered, it would block the whole run: after ten seconds it is closed.
+                    if (!waiting.ContainsKey(form)) waiting[form] = DateTime.Now;
+                    else if (DateTime.Now - waiting[form] > TimeSpan.FromSeconds(10))
+                    {
+                        waiting.Remove(form);
+                        lock (unanswered) unanswered.Add(TextOf(form));
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                    continue;
                 }
+                waiting.Remove(form);
                 seen.Add(form);
                 // A dialog shown again (the same form) is a new dialog once it has been hidden.
                 EventHandler hidden = null;
