@@ -112,6 +112,8 @@ namespace BlogWriter.Tests
         private static void AnswerDialogs()
         {
             seen.RemoveAll(f => f.IsDisposed);
+            // A dialog closed while it waited starts its ten seconds anew when it is shown again.
+            foreach (Form form in new List<Form>(waiting.Keys)) if (!form.Visible) waiting.Remove(form);
             foreach (Form form in new List<Form>(OpenForms()))
             {
                 if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
