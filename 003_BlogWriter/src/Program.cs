@@ -26,6 +26,10 @@ namespace BlogWriter
             }
             StartForm.Get().Show();
             Application.Run(context);
+            // 显示过提示框的对话框关闭后只是隐藏,在其字体仍有效时释放;留给退出时的终结器,
+            // Mono 会在已回收的字体上重新布局而崩溃。
+            PostBlogForm.Get().Dispose();
+            BlogConfigForm.Get().Dispose();
         }
     }
 }
