@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Aldelin.Data.SqlServer;
@@ -138,7 +139,7 @@ namespace BlogWriter.Tests
                 "<p>HTML =3D body</p><img src=3D\"cid:pic1\">",
                 "--ALT--",
                 "--MIX",
-                "Content-Type: image/png; name=\"pic.png\"",
+                "Content-Type: image/png; name=\"pic.png\"; x-unix-mode=\"0644\"",
                 "Content-ID: <pic1>",
                 "Content-Transfer-Encoding: base64",
                 "",
@@ -167,6 +168,44 @@ namespace BlogWriter.Tests
             mime.SaveInsideImages(dir);
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(dir, "pic.png")));
             Assert.Contains("<img src=\"file://" + dir + "/pic.png\">", mime.BodyHtml);
+
+            // Names without an address, a boundary with regex characters, UTF-8 quoted-printable,
+            // blank lines in a body, a 7bit attachment whose file name header is followed by another.
+            mime = new MimeHelper(string.Join("\r\n",
+                "From: =?utf-8?B?" + Convert.ToBase64String(Encoding.UTF8.GetBytes("张三")) + "?=",
+                "To: =?utf-8?B?" + Convert.ToBase64String(Encoding.UTF8.GetBytes("李四")) + "?=",
+                "Content-Type: multipart/mixed; boundary=\"(MIX+1)\"",
+                "",
+                "--(MIX+1)",
+                "Content-Type: multipart/alternative; boundary=\"(ALT+1)\"",
+                "",
+                "--(ALT+1)",
+                "Content-Type: text/html; format=flowed; charset=\"utf-8\"",
+                "Content-Transfer-Encoding: quoted-printable",
+                "",
+                "<p>=E4=B8=AD=E6=96=87</p>",
+                "",
+                "<p>two</p>",
+                "--(ALT+1)--",
+                "--(MIX+1)",
+                "Content-Disposition: attachment; filename=\"notes.txt\"",
+                "Content-Type: text/plain; name=\"notes.txt\"",
+                "Content-Transfer-Encoding: 7bit",
+                "",
+                "line one",
+                "",
+                "line two",
+                "--(MIX+1)--",
+                ""));
+            Assert.Equal("张三", mime.From);
+            Assert.Equal("李四", mime.To);
+            Assert.Equal("<p>中文</p>\r\n\r\n<p>two</p>", mime.BodyHtml.Trim());
+            dir = Ui.TempDir();
+            Assert.Equal("|notes.txt|", mime.SaveAttachment(dir));
+            Assert.Equal("line one\r\n\r\nline two", File.ReadAllText(Path.Combine(dir, "notes.txt")));
+
+            mime = new MimeHelper("Subject: one part\r\nContent-Type: text/plain; charset=utf-8\r\n\r\na\r\n\r\nb");
+            Assert.Equal("a\r\n\r\nb", mime.BodyText);
         }
 
         private class Host : IHost
@@ -210,6 +249,13 @@ namespace BlogWriter.Tests
                 form.Show();
                 editor.Value = "<p>Hello</p>";
                 Assert.Equal("<p>Hello</p>", editor.Value);
+
+                // A click in the document is told once.
+                int clicks = 0;
+                editor.DocumentClick += (s, e) => clicks++;
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(((Control)Ui.Field(editor, "Editor")).Controls[0], new object[] { EventArgs.Empty });
+                Assert.Equal(1, clicks);
 
                 Ui.Click(editor, "查看源toolStripMenuItem_Click");
                 Assert.Equal("<p>Hello</p>", editor.Value);

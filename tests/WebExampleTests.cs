@@ -64,7 +64,9 @@ namespace BlogWriter.Tests
             // An id list with a non-number deletes only the numbers.
             Press("AddButton", "", "second", "");
             int second = int.Parse(Regex.Match(page, "最新 ID: (\\d+)").Groups[1].Value);
-            Press("DeleteButton", id + ",x", "", "");
+            Press("DeleteButton", id + ",x'", "", "");
+            // The apostrophe is escaped in both string levels of the alert script.
+            Assert.Contains("DoneAlert.Show('DoneAlertBox','已删除 " + id + ",x\\\\u0027',1500,'show')", page);
             Press("ReadButton", id.ToString(), "", "");
             Assert.Equal("", Input(page, "Article$Title"));
             Press("ReadButton", second.ToString(), "", "");

@@ -148,8 +148,8 @@ namespace Aldelin.Net.Mail {
 
                 if (TextContent.IndexOf("?") > 0) {
                     int p = TextContent.LastIndexOf(">");
-                    int p2 = TextContent.LastIndexOf("<", p - 1);
-                    string mail = TextContent.Substring(p2, p - p2 + 1);
+                    int p2 = p > 0 ? TextContent.LastIndexOf("<", p - 1) : -1;
+                    string mail = p2 < 0 ? "" : TextContent.Substring(p2, p - p2 + 1);
                     string[] tc = EncodeTextLine(TextContent.Substring(0, TextContent.Length - mail.Length));
                     FromEncoding = tc[0];
                     return tc[1] + mail;
@@ -175,8 +175,8 @@ namespace Aldelin.Net.Mail {
 
                 if (TextContent.IndexOf("?") > 0) {
                     int p = TextContent.LastIndexOf(">");
-                    int p2 = TextContent.LastIndexOf("<", p - 1);
-                    string mail = TextContent.Substring(p2, p - p2 + 1);
+                    int p2 = p > 0 ? TextContent.LastIndexOf("<", p - 1) : -1;
+                    string mail = p2 < 0 ? "" : TextContent.Substring(p2, p - p2 + 1);
                     string[] tc = EncodeTextLine(TextContent.Substring(0, TextContent.Length - mail.Length));
                     ToEncoding = tc[0];
                     return tc[1] + mail;
@@ -277,7 +277,7 @@ namespace Aldelin.Net.Mail {
                     }
                 }
             }
-            if (MixedContent != null) {
+            if (MixedContent != "") {
                 string attachName = "|";
                 string MailContent = MultipartContent.Replace("█", "◆")
                     .Replace("--" + MixedContent, "█");
@@ -285,9 +285,9 @@ namespace Aldelin.Net.Mail {
                     if (ItemContent.Length > 5) {
                         string[] TextContent = ItemContent.Replace("\r\n\r\n", "█").Split('█');
                         if (TextContent.Length > 1) {
-                            string realContent = TextContent[1];
+                            string realContent = ItemContent.Substring(TextContent[0].Length + 4);
                             string fileName = "";
-                            string Pattern = "\\s?filename=\"(?<filename>.+)\"\\s?";
+                            string Pattern = "\\s?filename=\"(?<filename>[^\"]+)\"\\s?";
                             MatchCollection Matches = Regex.Matches(TextContent[0], Pattern, RegexOptions.Singleline);
                             if (Matches.Count > 0) {
                                 foreach (Match MatchItem in Matches) {
@@ -296,7 +296,11 @@ namespace Aldelin.Net.Mail {
                                 }
                                 // 保存到附件
                                 if (fileName.Trim() != "" && realContent.Trim() != "") {
-                                    byte[] bytes = Convert.FromBase64String(realContent);
+                                    string encode = Regex.Match(TextContent[0], "Content-Transfer-Encoding:\\s*(?<Encode>\\S+)", RegexOptions.IgnoreCase).Groups["Encode"].ToString().ToLower();
+                                    // 分割线前的换行属于分割线,不属于附件
+                                    string text = realContent.EndsWith("\r\n") ? realContent.Remove(realContent.Length - 2) : realContent;
+                                    byte[] bytes = encode == "base64" ? Convert.FromBase64String(realContent) : System.Text.Encoding.Default.GetBytes(
+                                        encode == "quoted-printable" ? QPUnEncryCode(text, System.Text.Encoding.Default.WebName) : text);
                                     string name = System.IO.Path.GetFileName(EncodeTextLine(fileName)[1]);
                                     if (System.IO.File.Exists(path + "\\" + name)) {
                                         System.IO.File.Delete(path + "\\" + name);
@@ -344,7 +348,7 @@ namespace Aldelin.Net.Mail {
                     }
                 }
             }
-            if (MixedContent != null) {                
+            if (MixedContent != "") {                
                 string MailContent = MultipartContent.Replace("█", "◆")
                     .Replace("--" + MixedContent, "█");
                 foreach (string ItemContent in MailContent.Split('█')) {
@@ -354,7 +358,7 @@ namespace Aldelin.Net.Mail {
                             string realContent = TextContent[1];
                             string fileName = "";
                             string contentID = "";
-                            string Pattern = "\\s?name=\"(?<filename>.+)\"\\s?";
+                            string Pattern = "\\s?name=\"(?<filename>[^\"]+)\"\\s?";
                             MatchCollection Matches = Regex.Matches(TextContent[0], Pattern, RegexOptions.Singleline);
                             Pattern = "\\s?Content-ID:(?<contentID>[^\\r\\n]+)\\s?";
                             MatchCollection Matches1 = Regex.Matches(TextContent[0], Pattern, RegexOptions.Singleline);
@@ -439,7 +443,7 @@ namespace Aldelin.Net.Mail {
                                 }
                                 if (encode.Trim() != "" && charset.Trim() != "") {
                                     for (int i = 2; i < TextContent.Length; i++) {
-                                        TextContent[1] = TextContent[1] + TextContent[i];
+                                        TextContent[1] = TextContent[1] + "\r\n\r\n" + TextContent[i];
                                     }
                                     BodyEncoding = charset;
                                     if (encode.Trim() == "base64") {
@@ -478,7 +482,7 @@ namespace Aldelin.Net.Mail {
                         }
                         if (encode.Trim() != "" && charset.Trim() != "") {
                             for (int i = 2; i < TextContent.Length; i++) {
-                                TextContent[1] = TextContent[1] + TextContent[i];
+                                TextContent[1] = TextContent[1] + "\r\n\r\n" + TextContent[i];
                             }
                             BodyEncoding = charset;
                             if (encode.Trim() == "base64") {
@@ -548,7 +552,7 @@ namespace Aldelin.Net.Mail {
                                 }
                                 if (encode.Trim() != "" && charset.Trim() != "") {
                                     for (int i = 2; i < TextContent.Length; i++) {
-                                        TextContent[1] = TextContent[1] + TextContent[i];
+                                        TextContent[1] = TextContent[1] + "\r\n\r\n" + TextContent[i];
                                     }
                                     BodyEncoding = charset;
                                     if (encode.Trim() == "base64") {
@@ -587,7 +591,7 @@ namespace Aldelin.Net.Mail {
                         }
                         if (encode.Trim() != "" && charset.Trim() != "") {
                             for (int i = 2; i < TextContent.Length; i++) {
-                                TextContent[1] = TextContent[1] + TextContent[i];
+                                TextContent[1] = TextContent[1] + "\r\n\r\n" + TextContent[i];
                             }
                             BodyEncoding = charset;
                             if (encode.Trim() == "base64") {
@@ -638,7 +642,7 @@ namespace Aldelin.Net.Mail {
                     } else {
                         return "";
                     }
-                    string Pattern = "\\r\\n--" + MixedContent + "\r\n(?<mcontent>.+)\r\n--" + MixedContent + "--";
+                    string Pattern = "\\r\\n--" + Regex.Escape(MixedContent) + "\r\n(?<mcontent>.+)\r\n--" + Regex.Escape(MixedContent) + "--";
                     MatchCollection Matches2 = Regex.Matches(EmailContent, Pattern, RegexOptions.Singleline);
                     if (Matches2.Count > 0) {
                         foreach (Match MatchItem in Matches2) {
@@ -674,7 +678,7 @@ namespace Aldelin.Net.Mail {
                         return MultipartContent1;
                     }
                 }
-                string Pattern = "\\r\\n--" + RelateContent + "\r\n(?<mcontent>.+)\r\n--" + RelateContent + "--";
+                string Pattern = "\\r\\n--" + Regex.Escape(RelateContent) + "\r\n(?<mcontent>.+)\r\n--" + Regex.Escape(RelateContent) + "--";
                 MatchCollection Matches2 = Regex.Matches(MultipartContent1, Pattern, RegexOptions.Singleline);
                 if (Matches2.Count > 0) {
                     foreach (Match MatchItem in Matches2) {
@@ -715,11 +719,13 @@ namespace Aldelin.Net.Mail {
                             buff += ((char)(v)).ToString();
                             n += 3;
                         } else {
-                            byte[] b = new byte[2];
-                            b[0] = Convert.ToByte(source.Substring(n + 1, 2), 16);
-                            b[1] = Convert.ToByte(source.Substring(n + 4, 2), 16);
-                            buff = buff + System.Text.Encoding.GetEncoding(encodeing).GetString(b);
-                            n += 6;
+                            // 一个字符的全部编码字节(如 UTF-8 汉字的三个字节)一起解码
+                            System.Collections.Generic.List<byte> b = new System.Collections.Generic.List<byte>();
+                            while (n < iLen && source.Substring(n, 1) == "=") {
+                                b.Add(Convert.ToByte(source.Substring(n + 1, 2), 16));
+                                n += 3;
+                            }
+                            buff = buff + System.Text.Encoding.GetEncoding(encodeing).GetString(b.ToArray());
                         }
                     } else {
                         buff += s;

@@ -159,17 +159,17 @@ namespace Aldelin.Web.UI
         /// 只保留ID列表中的整数值
         /// </summary>
         /// <param name="idlist">ID值列表</param>
-        /// <returns>以逗号分隔的整数ID列表</returns>
+        /// <returns>以逗号分隔的整数ID列表;没有整数时为 NULL,不匹配任何记录</returns>
         private string SafeIdList(string idlist)
         {
-            if (idlist == null) return "";
+            if (idlist == null) return "NULL";
             System.Collections.Generic.List<string> ids = new System.Collections.Generic.List<string>();
             foreach (string one in idlist.Split(','))
             {
                 int n;
                 if (int.TryParse(one.Trim(), out n)) ids.Add(n.ToString());
             }
-            return String.Join(",", ids.ToArray());
+            return ids.Count > 0 ? String.Join(",", ids.ToArray()) : "NULL";
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
@@ -61,7 +62,10 @@ namespace Aldelin.Web.UI.Controls
         /// <param name="AlertText"></param>
         public void Show(string AlertText)
         {
-            DoneAlertScript = "<script type='text/javascript'> setTimeout(\"DoneAlert.Show('DoneAlertBox','" + AlertText + "',1500,'show')\",500);</script>";
+            // 文本在两层字符串中(setTimeout 的代码串与其中的参数串),所以转义两次
+            DoneAlertScript = "<script type='text/javascript'> setTimeout(\"DoneAlert.Show('DoneAlertBox','" + HttpUtility.JavaScriptStringEncode(HttpUtility.JavaScriptStringEncode(AlertText)) + "',1500,'show')\",500);</script>";
+            // 子控件已创建时,在 PreRender 中按新的脚本重建
+            ChildControlsCreated = false;
         }
 
         /// <summary>
@@ -70,7 +74,7 @@ namespace Aldelin.Web.UI.Controls
         /// <param name="AlertText"></param>
         public string GetClientShowScript(string AlertText)
         {
-            string script = " DoneAlert.Show('DoneAlertBox','" + AlertText + "',9999999,'show');";
+            string script = " DoneAlert.Show('DoneAlertBox','" + HttpUtility.JavaScriptStringEncode(AlertText) + "',9999999,'show');";
             return script;
         }
 

@@ -55,7 +55,6 @@ namespace Aldelin.Windows.Forms.Controls
             // Focusing and the key handler both refresh the toolbar, so the buttons follow the
             // caret whether it moves by mouse or keyboard.
             this.Editor.Document.Focusing += new HtmlElementEventHandler(Document_Focusing);
-            this.Editor.Document.Click += new HtmlElementEventHandler(Document_Click);
             this.Editor.PreviewKeyDown += new PreviewKeyDownEventHandler(Editor_PreviewKeyDown);
 
             // Must pair with the BeginUpdate above; a missed decrement would leave Updating true
@@ -256,9 +255,11 @@ namespace Aldelin.Windows.Forms.Controls
             try
             {
                 IHTMLDocument2 d = (IHTMLDocument2)this.Editor.Document.DomDocument;
-                ToolFontName.Text = d.queryCommandValue("FontName").ToString();
+                // A selection of mixed fonts or sizes gives no value; the boxes are then left empty.
+                ToolFontName.Text = Convert.ToString(d.queryCommandValue("FontName"));
                 // MSHTML reports HTML size steps; Find turns a step into the matching list entry.
-                ToolFontSize.SelectedItem = FontSize.Find((int)d.queryCommandValue("FontSize"));
+                object size = d.queryCommandValue("FontSize");
+                ToolFontSize.SelectedItem = size is int ? FontSize.Find((int)size) : null;
                 ToolBlod.Checked = d.queryCommandState("Bold");
                 ToolItalic.Checked = d.queryCommandState("Italic");
                 ToolUnderline.Checked = d.queryCommandState("Underline");
@@ -444,7 +445,10 @@ namespace Aldelin.Windows.Forms.Controls
             // Width - 1 and Height - 1 keep the 1-pixel pen inside the client area, which would
             // otherwise clip the right and bottom edges. The control's 1-pixel padding leaves this
             // border uncovered by the child controls.
-            g.DrawRectangle(new Pen(this.BoarderColor, 1), new Rectangle(new Point(0, 0), new Size(this.Width - 1, this.Height - 1)));
+            using (Pen pen = new Pen(this.BoarderColor, 1))
+            {
+                g.DrawRectangle(pen, new Rectangle(new Point(0, 0), new Size(this.Width - 1, this.Height - 1)));
+            }
         }
 
         #endregion
