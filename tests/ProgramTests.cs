@@ -170,6 +170,12 @@ namespace BlogWriter.Tests
             Assert.Equal(2, texts.Count);
             Assert.True(Main.Visible);
 
+            // Yes and then no file chosen keeps the article.
+            Ui.AnswerMessage(DialogResult.Yes, texts);
+            Ui.Answer(f => f.DialogResult = DialogResult.Cancel);
+            Ui.Run(() => Ui.Click(Main, "新文章MenuItem_Click"));
+            Assert.Equal("<p>未保存</p>", Main.Editor_Value);
+
             Ui.AnswerMessage(DialogResult.No, texts);
             Ui.Run(() => Ui.Click(Main, "新文章MenuItem_Click"));
             Assert.Equal("", Main.Editor_Value);

@@ -435,7 +435,7 @@ namespace BlogWriter
         /// <param name="e"></param>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Only Cancel keeps the window open. Yes and No both let it close.
+            // Cancel, or Yes with the save dialog cancelled, keeps the window open.
             if (检查文章是否保存() ==0)
             {
                 e.Cancel = true;
@@ -445,11 +445,11 @@ namespace BlogWriter
         /// <summary>
         /// 检查文章是否保存
         /// </summary>
-        /// <returns>如果用户点取消按钮 返回0，否则返回非0值</returns>
+        /// <returns>如果用户点取消按钮或取消保存 返回0，否则返回非0值</returns>
         private int 检查文章是否保存()
         {
-            // Returns 0 for Cancel, 1 after Yes (even if the save dialog was then cancelled), 2
-            // for No, and 3 when nothing is unsaved. Callers only compare against 0.
+            // Returns 0 for Cancel (or Yes when the save dialog was then cancelled), 1 after Yes
+            // and a save, 2 for No, and 3 when nothing is unsaved. Callers only compare against 0.
             if (this.IsSaveed == false)
             {
                 string saveFileName = this.SavePath;
@@ -460,10 +460,10 @@ namespace BlogWriter
                 DialogResult result = MessageBox.Show(saveFileName + "尚未保存,现在要保存吗?", "提示",MessageBoxButtons.YesNoCancel,MessageBoxIcon.Asterisk);
                 if (result == DialogResult.Yes)
                 {
-                    // If the user cancels the save dialog here, the text stays unsaved, yet the
-                    // caller still goes on to discard it.
+                    // If the user cancels the save dialog here, the text stays unsaved and the
+                    // caller keeps it, as after Cancel.
                     this.保存文章();
-                    return 1;         
+                    return this.IsSaveed ? 1 : 0;
                 }//if
                 else if (result == DialogResult.No)
                 {

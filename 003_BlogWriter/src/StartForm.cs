@@ -45,8 +45,10 @@ namespace BlogWriter
             Graphics g = e.Graphics;
             // The width and height minus 1 keep the one-pixel border inside the client area, since
             // DrawRectangle covers width + 1 pixels.
-            g.DrawRectangle(new Pen(Color.FromArgb(110, 110, 110)),
-                new Rectangle(new Point(0, 0), new Size(this.Width - 1, this.Height - 1)));
+            using (Pen pen = new Pen(Color.FromArgb(110, 110, 110)))
+            {
+                g.DrawRectangle(pen, new Rectangle(new Point(0, 0), new Size(this.Width - 1, this.Height - 1)));
+            }
         }
     }//StartForm
 }
