@@ -28,6 +28,13 @@ namespace BlogWriter.Tests
             Assert.Contains("<span style='color:green;'>// for x", html);
             Assert.Contains("<span  style='color:green;'>/* new */</span>", html);
             Assert.Contains("a&nbsp;&nbsp;&lt;&nbsp;&nbsp;2", html);
+
+            // Whole words only, each once; a tilde stays; code between two strings is code;
+            // a comment may span lines and ends at its first */.
+            html = new CodeHighlighter().Convert("int print = ~1; int y;\r\ns = \"\" + new A() + \"b\"; /* one\r\ntwo */ x; /* c */");
+            Assert.Contains("<span style='color:blue;'>int</span>&nbsp;&nbsp;print&nbsp;&nbsp;=&nbsp;&nbsp;~1;&nbsp;&nbsp;<span style='color:blue;'>int</span>&nbsp;&nbsp;y;", html);
+            Assert.Contains("<span style='color:brown;'>\"\"</span>&nbsp;&nbsp;+&nbsp;&nbsp;<span style='color:blue;'>new</span>", html);
+            Assert.Contains("<span  style='color:green;'>/* one\r<Br/>two */</span>&nbsp;&nbsp;x;&nbsp;&nbsp;<span  style='color:green;'>/* c */</span>", html);
         }
 
         [Fact]

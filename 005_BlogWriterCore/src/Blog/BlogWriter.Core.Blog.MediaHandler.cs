@@ -74,8 +74,8 @@ namespace BlogWriter.Core.Blog
                 return ServiceClient.Get().BlogApi.NewMediaObject(blogid, username, password, lpath);
             }
             
-            // Any other link comes back with only the stripping above applied.
-            return lpath;
+            // Any other link comes back as it was, with its encoded spaces.
+            return linkaddr;
             
         }
 

@@ -75,24 +75,13 @@ namespace BlogWriter.Core.Text
         private string HighlightKeyWord(string str)
         {
             string str2 = str;
-            // The keyword group is optional, so the pattern also matches empty text at word
-            // boundaries. Those empty matches are skipped below.
-            string reg = @"(\b|$)(?<script>(" + mKeyWords.Replace(",", "|") + ")?)\\b";
-            MatchCollection matches = Regex.Matches(str2, reg, RegexOptions.Multiline);
-            // Matching happens before this escaping, so the replaced spaces and tabs cannot affect
-            // which words were found. Each space becomes two &nbsp; and each tab four.
+            // Only whole words are keywords, so a keyword inside another word is left alone.
+            string reg = @"\b(?<script>" + mKeyWords.Replace(",", "|") + ")\\b";
+            // Each space becomes two &nbsp; and each tab four. The spans are added after this
+            // escaping, so the spaces in their markup stay spaces.
             str2 = str2.Replace("\n", "<Br/>").Replace("\t", "&nbsp;&nbsp;&nbsp;&nbsp;").Replace(" ", "&nbsp;&nbsp;");
-            foreach (Match match in matches)
-            {
-                GroupCollection groups = match.Groups;
-                string script = groups["script"].ToString();
-                if (script.Trim() != "")
-                {
-                    // String.Replace swaps every occurrence of the word in the whole text, not
-                    // only the matched position.
-                    str2 = str2.Replace(script, "<span style='" + mKeyWordsStyle + "'>" + script + "</span>");
-                }
-            }
+            // One pass wraps each keyword once, however often it occurs.
+            str2 = Regex.Replace(str2, reg, "<span style='" + mKeyWordsStyle + "'>${script}</span>", RegexOptions.Multiline);
 
             return str2;
         }
@@ -104,11 +93,11 @@ namespace BlogWriter.Core.Text
         private string ClearString(string str)
         {
             // < and > are escaped before any span tags are added, so the only markup in the output
-            // is the markup added here. Escaped quotes (\") become ~ so they do not close a string
-            // match, and ReSetString turns ~ back into \".
-            str = str.Replace("<", "&lt;").Replace(">", "&gt;").Replace("\\\"", "~").Replace("\r\n\r\n", "\r\n").Replace("\r\n\r\n\r\n", "\r\n");
+            // is the markup added here. Escaped quotes (\") become ㊣~㊣ so they do not close a string
+            // match, and ReSetString turns them back into \".
+            str = str.Replace("<", "&lt;").Replace(">", "&gt;").Replace("\\\"", "㊣~㊣").Replace("\r\n\r\n", "\r\n").Replace("\r\n\r\n\r\n", "\r\n");
             string str2 = str;
-            string regstr = @"""(?<script>.+?)""";
+            string regstr = @"""(?<script>.*?)""";
             MatchCollection matches = Regex.Matches(str, regstr, RegexOptions.Multiline);
             int matchnum = matches.Count;
             mAllString = new string[matchnum, 2];
@@ -139,7 +128,7 @@ namespace BlogWriter.Core.Text
             {
                 str2 = str2.Replace(mAllString[i, 0], "<span style='" + mStringStyle + "'>" + mAllString[i, 1] + "</span>");
             }
-            str2 = str2.Replace("~", "\\\"");
+            str2 = str2.Replace("㊣~㊣", "\\\"");
             return str2;
         }
 
@@ -149,8 +138,7 @@ namespace BlogWriter.Core.Text
         private string ClearAnnotation1(string str)
         {
             string str2 = str + "\r\n";
-            // A match may start with // or #, but the stored text is rebuilt with a // prefix
-            // before it is searched for and replaced.
+            // A match may start with // or #; the stored text keeps the marker it started with.
             string regstr = @"(//|#)(?<script>.+?)(\n|$)";
             // The pattern runs on str, without the appended line break, while replacements are
             // made in str2.
@@ -165,7 +153,7 @@ namespace BlogWriter.Core.Text
                 // The ¤¤¤1 and ¤¤¤2 tags keep placeholders of the two comment kinds apart when
                 // they share an index.
                 mAllAnnotation1[matchindex, 0] = "¤¤¤1" + matchindex + "¤¤¤1";
-                mAllAnnotation1[matchindex, 1] = "//" + script;
+                mAllAnnotation1[matchindex, 1] = match.Groups[1].Value + script;
                 str2 = str2.Replace(mAllAnnotation1[matchindex, 1], mAllAnnotation1[matchindex, 0]);
                 matchindex++;
             }
@@ -192,9 +180,8 @@ namespace BlogWriter.Core.Text
         private string ClearAnnotation2(string str)
         {
             string str2 = str;
-            // Without RegexOptions.Singleline, . does not match a line break. Which comments span
-            // lines depends on this pattern as written.
-            string reg = @"(/\*)(?<script>(.+|\n)?)(\*/)";
+            // A comment may span lines, and ends at the first */ after its start.
+            string reg = @"(/\*)(?<script>[\s\S]*?)(\*/)";
             MatchCollection matches = Regex.Matches(str, reg, RegexOptions.Multiline);
             int matchnum = matches.Count;
             mAllAnnotation2 = new string[matchnum, 2];
@@ -220,7 +207,7 @@ namespace BlogWriter.Core.Text
             int length = mAllAnnotation2.Length / 2;
             for (int i = 0; i < length; i++)
             {
-                str2 = str2.Replace(mAllAnnotation2[i, 0], "<span  style='" + mAnnotationStyle + "'>" + mAllAnnotation2[i, 1] + "</span>");
+                str2 = str2.Replace(mAllAnnotation2[i, 0], "<span  style='" + mAnnotationStyle + "'>" + mAllAnnotation2[i, 1].Replace("\n", "<Br/>") + "</span>");
             }
             return str2;
         }
