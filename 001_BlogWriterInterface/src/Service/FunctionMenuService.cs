@@ -126,9 +126,9 @@ namespace BlogWriter.Interface.Service
                 menuItem.DropDownItems.Remove(subMenu);
                         
             }
-            // Also drops any top-level entry registered under the same name, so sub-item and
-            // top-level names share one key space.
-            menuItems.Remove(subMenuItemName);
+            // Forgets a top-level entry of the same name only when it is the item just removed;
+            // another top-level entry stays in the host menu and stays known.
+            if (subMenu != null && GetMenuItem(subMenuItemName) == subMenu) menuItems.Remove(subMenuItemName);
 
         }
 
