@@ -34,7 +34,7 @@ namespace Aldelin.BlogWriterPlugins
                 // link text "单击这里下载 b.zip".
                 host.Editor_Value =
                     all + "<a href='"
-                    + FileName.Text + "' target='_blank'>单击这里下载 "
+                    + FileName.Text.Replace("'", "&#39;") + "' target='_blank'>单击这里下载 "
                     + Path.GetFileName(FileName.Text) + "</a>";
                 this.Close();
             }

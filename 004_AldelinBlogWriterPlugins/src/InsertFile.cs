@@ -36,7 +36,10 @@ namespace Aldelin.BlogWriterPlugins
 
         void ti_Click(object sender, EventArgs e)
         {
-            new Form1().ShowDialog(); 
+            using (Form1 form = new Form1())
+            {
+                form.ShowDialog();
+            }
         }
         #endregion
     }

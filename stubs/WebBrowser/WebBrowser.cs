@@ -275,7 +275,7 @@ namespace System.Windows.Forms
         internal static string Attribute(string tag, string name)
         {
             Match a = AttributePattern(name).Match(tag);
-            return a.Success ? a.Groups[2].Value + a.Groups[3].Value + a.Groups[4].Value : null;
+            return a.Success ? WebUtility.HtmlDecode(a.Groups[2].Value + a.Groups[3].Value + a.Groups[4].Value) : null;
         }
 
         private static Regex AttributePattern(string name)
