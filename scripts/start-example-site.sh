@@ -14,10 +14,10 @@ if ! dpkg -s $PKGS >/dev/null 2>&1; then
   apt-get install -y -q --no-install-recommends $PKGS
 fi
 
-dotnet build 002_Aldelin/Aldelin.csproj -v q -nologo
+dotnet build Aldelin/Aldelin.csproj -v q -nologo
 mkdir -p "$SITE/bin" "$SITE/aldelin/Alert/js" "$RUN/tmp"
-cp 002_Aldelin/bin/Debug/net48/*.dll "$SITE/bin/"
-cp 002_Aldelin/src/Web/UI/Controls/Alert.js "$SITE/aldelin/Alert/js/Alert.js"
+cp Aldelin/bin/Debug/net48/*.dll "$SITE/bin/"
+cp Aldelin/Web/UI/Controls/Alert.js "$SITE/aldelin/Alert/js/Alert.js"
 sqlite3 "$SITE/App_Data/aldelin.db" < "$SITE/App_Data/schema.sql"
 
 [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true

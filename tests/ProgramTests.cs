@@ -21,7 +21,7 @@ namespace BlogWriter.Tests
         public ProgramFolder()
         {
             Dispose();
-            string built = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "003_BlogWriter", "bin",
+            string built = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "BlogWriter", "bin",
                 new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name, "net48"));
             Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Plugins"));
             Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Config", "Sys"));
