@@ -33,10 +33,8 @@ namespace Aldelin.Net.Mail {
             }
         }
 
-        private string[] EncodeTextLine(string textline) {
-            string Pattern;
-
-            Pattern = "\\S?\\?(?<Charset>.+)\\?(?<encode>\\S+)\\?(?<subject>.+)\\?\\S?";
+        private string[] DecodeTextLine(string textline) {
+            string Pattern = "\\S?\\?(?<Charset>.+)\\?(?<encode>\\S+)\\?(?<subject>.+)\\?\\S?";
             MatchCollection Matches1 = Regex.Matches(textline, Pattern, RegexOptions.Multiline);
             if (Matches1.Count > 0) {
                 foreach (Match MatchItem in Matches1) {
@@ -50,8 +48,7 @@ namespace Aldelin.Net.Mail {
                         Charset = "GB18030";
                     }
                     if (Encode.ToUpper() == "B") {
-                        string textSubject = Base64EnCode(Subject, Charset);
-                        return new string[] { Charset, textSubject };
+                        return new string[] { Charset, Base64DeCode(Subject, Charset) };
                     } else if (Encode.ToUpper() == "Q") {
                         return new string[] { Charset, QPUnEncryCode(Subject, Charset) };
                     } else {
@@ -92,7 +89,7 @@ namespace Aldelin.Net.Mail {
                     GroupCollection GroupRegex = MatchItem.Groups;
                     TextContent = GroupRegex["title"].ToString();
                 }
-                string[] tc = EncodeTextLine(TextContent);
+                string[] tc = DecodeTextLine(TextContent);
                 SubjectEncoding = tc[0];
                 return tc[1];
             }
@@ -128,7 +125,7 @@ namespace Aldelin.Net.Mail {
                     GroupCollection GroupRegex = MatchItem.Groups;
                     TextContent = GroupRegex["title"].ToString();
                 }
-                string[] tc = EncodeTextLine(TextContent);
+                string[] tc = DecodeTextLine(TextContent);
                 return tc[1];
             }
         }
@@ -150,7 +147,7 @@ namespace Aldelin.Net.Mail {
                     int p = TextContent.LastIndexOf(">");
                     int p2 = p > 0 ? TextContent.LastIndexOf("<", p - 1) : -1;
                     string mail = p2 < 0 ? "" : TextContent.Substring(p2, p - p2 + 1);
-                    string[] tc = EncodeTextLine(TextContent.Substring(0, TextContent.Length - mail.Length));
+                    string[] tc = DecodeTextLine(TextContent.Substring(0, TextContent.Length - mail.Length));
                     FromEncoding = tc[0];
                     return tc[1] + mail;
 
@@ -177,7 +174,7 @@ namespace Aldelin.Net.Mail {
                     int p = TextContent.LastIndexOf(">");
                     int p2 = p > 0 ? TextContent.LastIndexOf("<", p - 1) : -1;
                     string mail = p2 < 0 ? "" : TextContent.Substring(p2, p - p2 + 1);
-                    string[] tc = EncodeTextLine(TextContent.Substring(0, TextContent.Length - mail.Length));
+                    string[] tc = DecodeTextLine(TextContent.Substring(0, TextContent.Length - mail.Length));
                     ToEncoding = tc[0];
                     return tc[1] + mail;
 
@@ -192,8 +189,7 @@ namespace Aldelin.Net.Mail {
         /// </summary>
         public string[,] MultipartSplit {
             get {
-                string Pattern;
-                Pattern = "\\bContent-Type:\\s?(?<type>\\w+/\\w+);\\s+boundary=(?<flag>\\S+)";
+                string Pattern = "\\bContent-Type:\\s?(?<type>\\w+/\\w+);\\s+boundary=(?<flag>\\S+)";
                 MatchCollection Matches1 = Regex.Matches(EmailContent, Pattern);
                 if (Matches1.Count < 1) {
                     Pattern = "\\bContent-Type:\\s?(?<type>\\w+/\\w+);\\s?\\S+\\s?boundary=(?<flag>\\S+)";
@@ -268,11 +264,11 @@ namespace Aldelin.Net.Mail {
         public string SaveAttachment(string path) {
             string[,] spLit = MultipartSplit; string MixedContent = "";
             if (spLit != null && spLit.Length / 2 > 0) {
-                int dd = spLit.Length / 2;
-                if (dd > 0) {
-                    for (int fdf = 0; fdf < dd; fdf++) {
-                        if (spLit[fdf, 0].ToLower() == "multipart/mixed") {
-                            MixedContent = spLit[fdf, 1];
+                int count = spLit.Length / 2;
+                if (count > 0) {
+                    for (int i = 0; i < count; i++) {
+                        if (spLit[i, 0].ToLower() == "multipart/mixed") {
+                            MixedContent = spLit[i, 1];
                         }
                     }
                 }
@@ -301,7 +297,7 @@ namespace Aldelin.Net.Mail {
                                     string text = realContent.EndsWith("\r\n") ? realContent.Remove(realContent.Length - 2) : realContent;
                                     byte[] bytes = encode == "base64" ? Convert.FromBase64String(realContent) : System.Text.Encoding.Default.GetBytes(
                                         encode == "quoted-printable" ? QPUnEncryCode(text, System.Text.Encoding.Default.WebName) : text);
-                                    string name = System.IO.Path.GetFileName(EncodeTextLine(fileName)[1]);
+                                    string name = System.IO.Path.GetFileName(DecodeTextLine(fileName)[1]);
                                     if (System.IO.File.Exists(path + "\\" + name)) {
                                         System.IO.File.Delete(path + "\\" + name);
                                     }
@@ -339,11 +335,11 @@ namespace Aldelin.Net.Mail {
             mBodyText=BodyText;
             string[,] spLit = MultipartSplit; string MixedContent = "";
             if (spLit != null && spLit.Length / 2 > 0) {
-                int dd = spLit.Length / 2;
-                if (dd > 0) {
-                    for (int fdf = 0; fdf < dd; fdf++) {
-                        if (spLit[fdf, 0].ToLower() == "multipart/mixed" || spLit[fdf, 0].ToLower() == "multipart/related") {
-                            MixedContent = spLit[fdf, 1];
+                int count = spLit.Length / 2;
+                if (count > 0) {
+                    for (int i = 0; i < count; i++) {
+                        if (spLit[i, 0].ToLower() == "multipart/mixed" || spLit[i, 0].ToLower() == "multipart/related") {
+                            MixedContent = spLit[i, 1];
                         }
                     }
                 }
@@ -374,7 +370,7 @@ namespace Aldelin.Net.Mail {
                                 // 保存
                                 if (fileName.Trim() != "" && realContent.Trim() != "") {
                                     byte[] bytes = Convert.FromBase64String(realContent);
-                                    string name = System.IO.Path.GetFileName(EncodeTextLine(fileName)[1]);
+                                    string name = System.IO.Path.GetFileName(DecodeTextLine(fileName)[1]);
                                     if (System.IO.File.Exists(path + "\\" + name)) {
                                         System.IO.File.Delete(path + "\\" + name);
                                     }
@@ -447,7 +443,7 @@ namespace Aldelin.Net.Mail {
                                     }
                                     BodyEncoding = charset;
                                     if (encode.Trim() == "base64") {
-                                        return Base64EnCode(TextContent[1], charset);
+                                        return Base64DeCode(TextContent[1], charset);
                                     } else if (encode.Trim().ToLower() == "quoted-printable") {
                                         return QPUnEncryCode(TextContent[1], charset);
                                     } else if (encode.Trim() == "8bit") {
@@ -486,7 +482,7 @@ namespace Aldelin.Net.Mail {
                             }
                             BodyEncoding = charset;
                             if (encode.Trim() == "base64") {
-                                return Base64EnCode(TextContent[1], charset);
+                                return Base64DeCode(TextContent[1], charset);
                             } else if (encode.Trim().ToLower() == "quoted-printable") {
                                 return QPUnEncryCode(TextContent[1], charset);
                             } else if (encode.Trim() == "8bit") {
@@ -556,7 +552,7 @@ namespace Aldelin.Net.Mail {
                                     }
                                     BodyEncoding = charset;
                                     if (encode.Trim() == "base64") {
-                                        return Base64EnCode(TextContent[1], charset);
+                                        return Base64DeCode(TextContent[1], charset);
                                     } else if (encode.Trim().ToLower() == "quoted-printable") {
                                         return QPUnEncryCode(TextContent[1], charset);
                                     } else if (encode.Trim() == "8bit") {
@@ -595,7 +591,7 @@ namespace Aldelin.Net.Mail {
                             }
                             BodyEncoding = charset;
                             if (encode.Trim() == "base64") {
-                                return Base64EnCode(TextContent[1], charset);
+                                return Base64DeCode(TextContent[1], charset);
                             } else if (encode.Trim().ToLower() == "quoted-printable") {
                                 return QPUnEncryCode(TextContent[1], charset);
                             } else if (encode.Trim() == "8bit") {
@@ -715,8 +711,8 @@ namespace Aldelin.Net.Mail {
                     string s = source.Substring(n, 1);
                     if (s == "=") {
                         int v = Convert.ToInt32(source.Substring(n + 1, 2), 16);
-                        if (Convert.ToInt32(v.ToString(), 10) < 127) {
-                            buff += ((char)(v)).ToString();
+                        if (v < 127) {
+                            buff += (char)v;
                             n += 3;
                         } else {
                             // 一个字符的全部编码字节(如 UTF-8 汉字的三个字节)一起解码
@@ -732,8 +728,7 @@ namespace Aldelin.Net.Mail {
                         n++;
                     }
                 }
-            } catch (Exception ex) {
-                string m = ex.Message;
+            } catch (Exception) {
                 buff = source;
             }
 
@@ -747,7 +742,7 @@ namespace Aldelin.Net.Mail {
         /// <param name="source">需解码的字符串</param>
         /// <param name="encodeing">编码</param>
         /// <returns>解析后的字符串</returns>
-        private string Base64EnCode(string source, string encodeing) {
+        private string Base64DeCode(string source, string encodeing) {
             //---记录转换后的值
             string buff = "";
 
@@ -759,15 +754,13 @@ namespace Aldelin.Net.Mail {
             System.Text.Encoding enc = null;
             try {
                 enc = System.Text.Encoding.GetEncoding(encodeing);
-            } catch (Exception ex) {
-                string s = ex.Message;
+            } catch (Exception) {
                 enc = System.Text.Encoding.Unicode;
             }
 
             try {
                 buff = enc.GetString(System.Convert.FromBase64String(source));
-            } catch (Exception ex) {
-                string s = ex.Message;
+            } catch (Exception) {
                 buff = source;
             }
 
