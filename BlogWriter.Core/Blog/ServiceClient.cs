@@ -72,13 +72,11 @@ namespace BlogWriter.Core.Blog
             {
                 // Only the first blog is used. Any failure, including an empty array, yields a new
                 // empty BlogInfo instead.
-                Interface.BlogAPI.BlogInfo[] blogInfos = BlogApi.GetUsersBlogs(appKey, username, password);
-                return blogInfos[0];
+                return BlogApi.GetUsersBlogs(appKey, username, password)[0];
             }
             catch
             {
-                Interface.BlogAPI.BlogInfo binfo = new Interface.BlogAPI.BlogInfo();
-                return binfo;
+                return new Interface.BlogAPI.BlogInfo();
             }
         }
 
@@ -88,15 +86,13 @@ namespace BlogWriter.Core.Blog
             BlogApi.Url = Url;
             try
             {
-                Interface.BlogAPI.CategoryInfo[] categories = BlogApi.GetCategories(blogid, username, password);
-                return categories;
+                return BlogApi.GetCategories(blogid, username, password);
             }
             catch
             {
                 // On failure this returns an array of length one whose only element is null, not
                 // an empty array.
-                Interface.BlogAPI.CategoryInfo[] categories = new Interface.BlogAPI.CategoryInfo[1];
-                return categories;
+                return new Interface.BlogAPI.CategoryInfo[1];
             }
         }
 

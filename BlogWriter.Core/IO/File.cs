@@ -31,8 +31,7 @@ namespace BlogWriter.Core.IO
                 // This is the same XOR as in EnCodeWriteAllText, so it reverses it.
                 file[i] = Convert.ToByte(file[i] ^ 22);
             }
-            string context = System.Text.Encoding.Default.GetString(file);
-            return context;
+            return System.Text.Encoding.Default.GetString(file);
         }
 
     }

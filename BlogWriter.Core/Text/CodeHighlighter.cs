@@ -59,8 +59,7 @@ namespace BlogWriter.Core.Text
             // reverse order of removal.
             string str = ClearString(srccode);
             str = HighlightKeyWord(ClearAnnotation2(ClearAnnotation1(str)));
-            string convertstr = " <p style='" + mCodeAreaStyle + "'>" + ReSetString(ReSetAnnotation2(ReSetAnnotation1(str))) + "<p style='clear:both;font-size:0px;line-height:0px;height:0px;'></p></p>";
-            return convertstr;
+            return " <p style='" + mCodeAreaStyle + "'>" + ReSetString(ReSetAnnotation2(ReSetAnnotation1(str))) + "<p style='clear:both;font-size:0px;line-height:0px;height:0px;'></p></p>";
         }
 
 

@@ -179,8 +179,7 @@ namespace Aldelin.Web.UI
         /// <returns>过滤后的字符串</returns>
         private string SubmitFilter(string srcstr)
         {
-            string sqlstr = srcstr.Replace("'", "¤");
-            return sqlstr;
+            return srcstr.Replace("'", "¤");
         }
 
         /// <summary>
@@ -190,8 +189,7 @@ namespace Aldelin.Web.UI
         /// <returns>还原后的字符串</returns>
         private string ResponseConvert(string srcstr)
         {
-            string sqlstr = srcstr.Replace("¤", "'");
-            return sqlstr;
+            return srcstr.Replace("¤", "'");
         }
 
         #endregion Private

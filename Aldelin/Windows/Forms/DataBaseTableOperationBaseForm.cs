@@ -182,8 +182,7 @@ namespace Aldelin.Windows.Forms
         /// <returns>过滤后的字符串</returns>
         private string SubmitFilter(string srcstr)
         {
-            string sqlstr = srcstr.Replace("'", "¤");
-            return sqlstr;
+            return srcstr.Replace("'", "¤");
         }
 
         /// <summary>
@@ -193,8 +192,7 @@ namespace Aldelin.Windows.Forms
         /// <returns>还原后的字符串</returns>
         private string ResponseConvert(string srcstr)
         {
-            string sqlstr = srcstr.Replace("¤", "'");
-            return sqlstr;
+            return srcstr.Replace("¤", "'");
         }
 
         #endregion Private

@@ -74,8 +74,7 @@ namespace Aldelin.Web.UI.Controls
         /// <param name="AlertText"></param>
         public string GetClientShowScript(string AlertText)
         {
-            string script = " DoneAlert.Show('DoneAlertBox','" + HttpUtility.JavaScriptStringEncode(AlertText) + "',9999999,'show');";
-            return script;
+            return " DoneAlert.Show('DoneAlertBox','" + HttpUtility.JavaScriptStringEncode(AlertText) + "',9999999,'show');";
         }
 
         protected override void RecreateChildControls()
@@ -108,9 +107,7 @@ namespace Aldelin.Web.UI.Controls
     {
         public override string GetDesignTimeHtml()
         {
-            string str = "";
-            str = "<div style='background-color:#333355;border:solid 5px gray;height:50px;width:220px;color:#ffffff;padding:5px;'>F_Alert v1.0<br>Email:contact@mail.example</div>";
-            return str;
+            return "<div style='background-color:#333355;border:solid 5px gray;height:50px;width:220px;color:#ffffff;padding:5px;'>F_Alert v1.0<br>Email:contact@mail.example</div>";
         }
     }
 

@@ -139,11 +139,10 @@ namespace Aldelin.Windows.Forms.Controls
                     n = (int)((IHTMLDocument2)this.Editor.Document.DomDocument).queryCommandValue("ForeColor");
                     colorDialog.Color = Color.FromArgb(255, n & 0xFF, (n >> 8) & 0xFF, (n >> 16) & 0xFF);
                 }
-                catch (Exception x)
+                catch (Exception)
                 {
                     // If the selection has no readable colour, the dialog opens on its default
                     // colour instead.
-                    String msg = x.Message;
                 }
 
                 DialogResult dr = colorDialog.ShowDialog();
