@@ -105,7 +105,7 @@ namespace BlogWriter
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void 插入代码toolStripMeneItem_Click(object sender, EventArgs e)
+        private void 插入代码toolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
 
@@ -367,7 +367,7 @@ namespace BlogWriter
                             if (lineContentList[i].Trim() != "")
                             {
                                 ToolStripMenuItem item = new ToolStripMenuItem("(" + index + ") - " + Path.GetFileName(lineContentList[i]));
-                                item.Click += new EventHandler(最近文件章_Click);
+                                item.Click += new EventHandler(最近文章_Click);
                                 // The tooltip carries the full path, and the click handler reopens
                                 // the file from it. Changing the tooltip text changes which file
                                 // is opened.
@@ -384,7 +384,7 @@ namespace BlogWriter
             catch { }
         }
 
-        private void 最近文件章_Click(object sender, EventArgs e)
+        private void 最近文章_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem item = (ToolStripMenuItem)sender;
             // A missing file is reported by OpenFile with a message box. Its entry stays in the
